@@ -58,10 +58,9 @@ public class CompleteController : MonoBehaviour {
 		itemDetail.SetActive(false);
 
 		// データを取得
-		this.completeFlg = PlayerPrefsX.GetBoolArray("completeFlg");
-		// Both saved arrays must hold at least 50 entries, because the loop below reads indexes 0
-		// to 49.
-		this.completeNewFlg = PlayerPrefsX.GetIntArray("completeNewFlg");
+		this.completeFlg = PlayerPrefsX.GetBoolArray("completeFlg", false, 50);
+		// Nothing saved yet reads as 50 entries of false and 0, as ClearController reads them.
+		this.completeNewFlg = PlayerPrefsX.GetIntArray("completeNewFlg", 0, 50);
 
 		// すべてのアイテムに対して
 		for(int i = 0; i < 50; i++) {
