@@ -10,6 +10,8 @@ public static class Program
         bool stub = args.Length > 0 && args[0] == "game";
         Scenes.Register(stub);
         Host.Load(stub ? "game" : "menu");
+        // The first frame runs before any input, as on the player's screen.
+        Host.Frame();
         string line;
         while (!Host.quit && (line = Console.ReadLine()) != null && Commands.Run(line))
         {
