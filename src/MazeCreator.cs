@@ -182,7 +182,8 @@ public class MazeCreator
 							// 進める方向がない場合、
 							// そのルートを削除する
 							if(directionList.Count ==  0){
-								route.Remove(pos);
+								// The dead end is the last cell dug, or pos when nothing was dug.
+								route.Remove(sx == pos.x && sy == pos.y ? pos : route[route.Count - 1]);
 								break;
 								
 							}

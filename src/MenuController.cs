@@ -190,8 +190,8 @@ public class MenuController : MonoBehaviour
 
         }
 
-        // GetKey fires every frame while Escape is held, not once per press.
-        if (Input.GetKey (KeyCode.Escape)){
+        // Once per press of Escape (the back key).
+        if (Input.GetKeyDown (KeyCode.Escape)){
             AppC.ShowCutinViewFinish_Android(AppC.CutinView.Default);
         }
 
