@@ -74,13 +74,13 @@ public class PlayerController : MonoBehaviour {
 
 	// コライダチェック
 	void  OnControllerColliderHit ( ControllerColliderHit  hit  ){
-		// Freezes time and sets world state 4. GameOverController sets timeScale back to 1 before
+		// Freezes time and sets STATE_GAMEOVER. GameOverController sets timeScale back to 1 before
 		// leaving.
 		if(hit.gameObject.name == "zombie"){
 
 			// ゲームオーバー
 			Time.timeScale = 0;	// タイムをゼロにする
-			worldScript.state = 4;	// ワールドスクリプトのステータスをゲームオーバーに変更
+			worldScript.state = World.STATE_GAMEOVER;	// ワールドスクリプトのステータスをゲームオーバーに変更
 			
 			// サウンドが有効だったら
 			if(speakerController.isSpeakerActive()){
@@ -130,7 +130,7 @@ public class PlayerController : MonoBehaviour {
 		// ゴールの場合
 		if(hit.gameObject.name == "goal"){
 			// ワールドのステータスをクリアに変更
-			worldScript.state = 3;
+			worldScript.state = World.STATE_CLEAR;
 			// ステージプレハブ消す
 			Destroy(GameObject.Find ("stage"));
 			
