@@ -368,7 +368,7 @@ public class MazeCreator
 				int o = (pathStep -2 - 2) / zombieCount;
 				n  += o;
 				ArrayList shouldGeneratePoint = (ArrayList)stepList[n];
-				zombiePoint.Add((Point)shouldGeneratePoint[UnityEngine.Random.Range(0, shouldGeneratePoint.Count)]);
+				zombiePoint.Add(shouldGeneratePoint[UnityEngine.Random.Range(0, shouldGeneratePoint.Count)]);
 			}
 		}
 		
@@ -391,16 +391,16 @@ public class MazeCreator
 						//RARE_PROBABILITY　の確率でレアが出現する。
 						if(UnityEngine.Random.Range(0f,1f) < Maze.RARE_PROBABILITY &&
 								rareCount < Maze.RARE_MAX_COUNT ){	
-							rarePoint.Add((Point)shouldGeneratePoint[UnityEngine.Random.Range(0, shouldGeneratePoint.Count)]);
+							rarePoint.Add(shouldGeneratePoint[UnityEngine.Random.Range(0, shouldGeneratePoint.Count)]);
 							rareCount ++;
 						}else{
-							bigCoinPoint.Add((Point)shouldGeneratePoint[UnityEngine.Random.Range(0, shouldGeneratePoint.Count)]);
+							bigCoinPoint.Add(shouldGeneratePoint[UnityEngine.Random.Range(0, shouldGeneratePoint.Count)]);
 						}
 
 				}
 				//それ以上の場合		　小コインの座標をsmallCoinPointに入れていく
 				else{
-					smallCoinPoint.Add((Point)shouldGeneratePoint[UnityEngine.Random.Range(0, shouldGeneratePoint.Count)]);
+					smallCoinPoint.Add(shouldGeneratePoint[UnityEngine.Random.Range(0, shouldGeneratePoint.Count)]);
 				}
 			}
 		}

@@ -75,7 +75,7 @@ public class OptionController : MonoBehaviour
                         // leaving it.
                         btnExit.SetActive(true);
 
-                        GameObject.Find("btnJoy").renderer.material.mainTexture = btnfloat as Texture;
+                        GameObject.Find("btnJoy").renderer.material.mainTexture = btnfloat;
                     }
                 }
                 else
@@ -108,7 +108,7 @@ public class OptionController : MonoBehaviour
 
                         messageObj.GetComponent<TextMesh>().text = "JoyStickを配置したい場所をタップします。";
 
-                        GameObject.Find("btnJoy").renderer.material.mainTexture = btnsetting as Texture;
+                        GameObject.Find("btnJoy").renderer.material.mainTexture = btnsetting;
 
                         btnExit.SetActive(false);
                     }

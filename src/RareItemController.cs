@@ -82,7 +82,7 @@ public class RareItemController : MonoBehaviour
 					// rareNo 49 loads "50".
 					if (!roundStopFlg) {
 						// 画像読み込み
-						rareTexture = (Texture2D)Instantiate((Texture2D)Resources.Load(string.Format("{0:00}",rareNo + 1),typeof (Texture2D)));
+						rareTexture = (Texture2D)Instantiate(Resources.Load(string.Format("{0:00}",rareNo + 1),typeof (Texture2D)));
 						GetComponent<Renderer>().material.mainTexture = rareTexture;
 
 						// 情報取得

@@ -308,7 +308,7 @@ public class World : MonoBehaviour
         mazeKeeper.transform.name = "mazeKeeper";
         maze = mazeKeeper.GetComponent<Maze>();
         maze.setLevel(1);
-        maze.mazeData = (Int32[,])new Int32[STAGESIZE/WALLSIZE, STAGESIZE/WALLSIZE];
+        maze.mazeData = new Int32[STAGESIZE/WALLSIZE, STAGESIZE/WALLSIZE];
 
         maze.goalPoint.x = 1; maze.goalPoint.y = 2;
 
