@@ -125,9 +125,9 @@ public class MazeCreator
 				for (int y = 0; y < mazeHeight; y++) {
 					// Row 0 and the last row become 0; every inner row is filled with 1, giving
 					// solid rock that _dig carves into.
-					int t = (y == 0 || y == mazeHeight - 1) ? 0 : 1;
-					mazeData [y, 0] = 0;
-					mazeData [y, mazeWidth - 1] = 0;
+					int t = (y == 0 || y == mazeHeight - 1) ? EMPTY : BLOCK;
+					mazeData [y, 0] = EMPTY;
+					mazeData [y, mazeWidth - 1] = EMPTY;
 					for (int x = 1; x < mazeWidth - 1; x++) {
 							mazeData [y, x] = t;
 					}
@@ -154,19 +154,19 @@ public class MazeCreator
 				    		direction[3] = false;
 							// 方向判定
 							//1座標上が行き止まりの場合αTrue
-							if (mazeData[sx, sy-1] == 1 && mazeData[sx, sy -2] == 1) {
+							if (mazeData[sx, sy-1] == BLOCK && mazeData[sx, sy -2] == BLOCK) {
 								direction[0] = true;
 							}
 							//右が行き止まりの場合β
-							if (mazeData[sx + 1, sy] == 1 && mazeData[sx + 2, sy] == 1) {
+							if (mazeData[sx + 1, sy] == BLOCK && mazeData[sx + 2, sy] == BLOCK) {
 								direction[1] = true;
 							}
 							//下が行き止まりの場合γ
-							if (mazeData[sx , sy + 1] == 1 && mazeData[sx, sy + 2] == 1) {
+							if (mazeData[sx , sy + 1] == BLOCK && mazeData[sx, sy + 2] == BLOCK) {
 								direction[2] = true;
 							}
 							//左が行き止まりの場合δ
-							if (mazeData[sx - 1, sy] == 1 && mazeData[sx - 2, sy] == 1) {
+							if (mazeData[sx - 1, sy] == BLOCK && mazeData[sx - 2, sy] == BLOCK) {
 								direction[3] = true;
 							}
 							
@@ -269,13 +269,13 @@ public class MazeCreator
 			}
 			
 			// 迷路の始めの位置の記録
-			stepMap[2, 2] = 1;
+			stepMap[startX, startY] = 1;
 			//stage上を何歩進んだら到達可能かを記録
 			int nowStep = 1;
 			// 迷路上の到達可能な地点を入れ込む。
 			stepList = new ArrayList();
 			ArrayList end = new ArrayList();
-			end.Add(new Point(2,2));
+			end.Add(new Point(startX, startY));
 			stepList.Add(end);
 			// Breadth-first flood: stepList[k] holds every cell first reached at step k+1, so the
 			// last entry holds the cells farthest from the start.
@@ -291,23 +291,23 @@ public class MazeCreator
 					int py = point.y;
 		
 					//座標を調べて、上下左右が移動可能なら格納していく。
-					if (stepMap[px, py - 1] == -1) {
+					if (stepMap[px, py - 1] == NOT_INITIALIZED) {
 						// y.to.x方向にnowstep進んだら到達できる場所
 						stepMap[px, py - 1] = nowStep + 1;
 						temp.Add(new Point(px, py-1));
 					}
 					//したの座標を参照
-					if (stepMap[px, py + 1] == -1) {
+					if (stepMap[px, py + 1] == NOT_INITIALIZED) {
 						stepMap[px, py + 1] = nowStep + 1;
 						temp.Add(new Point(px, py + 1));
 					}
 					//左下の座標を参照
-					if (stepMap[px - 1, py] == -1) {
+					if (stepMap[px - 1, py] == NOT_INITIALIZED) {
 						stepMap[px - 1, py] = nowStep + 1;
 						temp.Add(new Point(px - 1, py));
 					}
 					//右の荒足を参照
-					if (stepMap[px + 1, py] == -1) {
+					if (stepMap[px + 1, py] == NOT_INITIALIZED) {
 						stepMap[px + 1, py] = nowStep + 1;
 						temp.Add(new Point(px + 1, py));
 					}
