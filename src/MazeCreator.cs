@@ -365,8 +365,8 @@ public class MazeCreator
 				// Spacing between spawn steps. For example, 24 steps and 5 zombies give (24-4)/5 =
 				// 4, so zombies appear at steps 6, 10, 14, 18 and 22, away from both the start and
 				// the goal.
-				int o = (pathStep -2 - 2) / zombieCount;
-				n  += o;
+				int spacing = (pathStep -2 - 2) / zombieCount;
+				n  += spacing;
 				ArrayList shouldGeneratePoint = (ArrayList)stepList[n];
 				zombiePoint.Add(shouldGeneratePoint[UnityEngine.Random.Range(0, shouldGeneratePoint.Count)]);
 			}
@@ -382,8 +382,8 @@ public class MazeCreator
 			//0と!(stepList.Count - 1)のエスケープ
 			for(int i = 0; i < coinCount; i++){
 				// Coins are spaced along the path the same way as zombies.
-				int o = (pathStep -2 - 2) / coinCount;
-				n  += o;
+				int spacing = (pathStep -2 - 2) / coinCount;
+				n  += spacing;
 				ArrayList shouldGeneratePoint = (ArrayList)stepList[n];
 				// coinProbabilityが０．３よりも小さい場合のその座標にコインの生成
 				//大コインの座標をbigCoinPointに入れていく

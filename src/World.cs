@@ -320,9 +320,9 @@ public class World : MonoBehaviour
         bigCoinPoint.x = 3; bigCoinPoint.y = 4;
         maze.bigCoinPointAry.Add(bigCoinPoint);
 
-        Point zomebiPoint = new Point();
-        zomebiPoint.x = 4; zomebiPoint.y = 4;
-        maze.zombiePointAry.Add(zomebiPoint);
+        Point zombiePoint = new Point();
+        zombiePoint.x = 4; zombiePoint.y = 4;
+        maze.zombiePointAry.Add(zombiePoint);
 
         Point rarePoint = new Point();
         rarePoint.x = 5; rarePoint.y = 5;
