@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on.
+// The rules that the game rests on.
 public class RuleTests
 {
     // Steps from the start cell (2, 2) over open cells; -1 where it can't be reached.

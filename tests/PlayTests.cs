@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job, through the example's scenes as a player would reach it.
-public class JobTests
+// Each part of the game, through the example's scenes as a player would reach it.
+public class PlayTests
 {
     static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
 
